@@ -28,10 +28,9 @@ namespace GarvoVo.RaltaLor.CDGameDotErg
                 System.Windows.Forms.CheckBox c = this.GetBoundControlAsCheckBox();
                 c.CheckedChanged += this.BoundControlHandler;
             }
-            // Set after binding, so the check box was synchronised from the default false rather
-            // than from this initial value.
             this._Value = initialValue;
             this._IsInvertedValue = isInvertedValue;
+            this.UpdateBoundControls();
         }
 
         public override void BindControls(System.Windows.Forms.Control[] boundControls)

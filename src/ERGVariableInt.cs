@@ -23,6 +23,7 @@ namespace GarvoVo.RaltaLor.CDGameDotErg
                 t.TextChanged += this.BoundControlHandler;
             }
             this._Value = initialValue;
+            this.UpdateBoundControls();
         }
 
         public override void BindControls(System.Windows.Forms.Control[] boundControls)
@@ -47,8 +48,7 @@ namespace GarvoVo.RaltaLor.CDGameDotErg
                 {
                     this.GetValueFromBoundControls();
                 }
-                catch (System.FormatException) { }
-                catch (System.InvalidCastException) { }
+                catch (System.Exception) { }
             }
         }
 

@@ -31,15 +31,10 @@ namespace GarvoVo.RaltaLor.CDGameDotErg
                                     GameLevelCollection levels)
             : base(category, name, null)
         {
-
-            // Binding runs before _Levels is set, so the level and area names are still null here
-            // and SetComboBoxIndex returns early. If a description Label is bound,
-            // UpdateBoundControls reads _Area while it is still null.
-            this.BindControls(new System.Windows.Forms.Control[] { boundLevelControl, boundAreaControl, boundDescriptionControl });
             this._Levels = levels;
-            // An unknown initial path throws KeyNotFoundException. On success only _Area is set;
-            // the level and area names and the controls stay unset until SetValue.
-            this._Area = this._Levels.GetAreaByFullPath(initialValue);
+            // An unknown initial path throws KeyNotFoundException.
+            this.SetValue(initialValue);
+            this.BindControls(new System.Windows.Forms.Control[] { boundLevelControl, boundAreaControl, boundDescriptionControl });
         }
 
         public override void BindControls(System.Windows.Forms.Control[] boundControls)
@@ -164,8 +159,9 @@ namespace GarvoVo.RaltaLor.CDGameDotErg
         /// <param name="invertValue">If true, the value set will be opposite of what it was.</param>
         public override void SetValue(string newValue, bool invertValue)
         {
-            // The path match is case-insensitive; an unknown path throws before any field changes.
-            this._Area = this._Levels.GetAreaByFullPath(newValue);
+            // The path is taken with or without its quotes and matched case-insensitively; an
+            // unknown path throws before any field changes.
+            this._Area = this._Levels.GetAreaByFullPath(newValue.Trim('"'));
             this._LevelName = this._Area.ParentLevel.Name;
             this._AreaName = this._Area.Name;
             this.UpdateBoundControls();
@@ -226,8 +222,7 @@ namespace GarvoVo.RaltaLor.CDGameDotErg
                 this._LevelName = cb.SelectedItem.ToString();
             }
 
-            // Unlike the bound checks above, this reads index 1 without checking the array length.
-            if (this._BoundControls[1] != null)
+            if (this._BoundControls.GetUpperBound(0) > 0 && this._BoundControls[1] != null)
             {
                 System.Windows.Forms.ComboBox cb = this.GetBoundControlAsComboBox(1);
                 this._AreaName = cb.SelectedItem.ToString();

@@ -30,9 +30,9 @@ namespace GarvoVo.RaltaLor.CDGameDotErg
                     throw new System.InvalidCastException("String variables can only be bound to a control of type TextBox.");
                 }
             }
-            // Throws NullReferenceException on a null initial value. It is assigned after binding,
-            // so the box is not filled with it here.
+            // Throws NullReferenceException on a null initial value.
             this._Value = initialValue.Trim();
+            this.UpdateBoundControls();
         }
 
         public override void BindControls(System.Windows.Forms.Control[] boundControls)
