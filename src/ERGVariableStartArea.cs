@@ -186,7 +186,7 @@ namespace GarvoVo.RaltaLor.CDGameDotErg
                 this.SetComboBoxIndex(1, selectedAreaName);
             }
 
-            if (this._BoundControls.GetUpperBound(0) > 1 && this._BoundControls[2] != null)
+            if (this._Area != null && this._BoundControls.GetUpperBound(0) > 1 && this._BoundControls[2] != null)
             {
                 System.Windows.Forms.Label lblDescription = this.GetBoundControlAsLabel();
                 lblDescription.Text = "Description: " + this._Area.Description + ".";
@@ -228,11 +228,11 @@ namespace GarvoVo.RaltaLor.CDGameDotErg
                 this._AreaName = cb.SelectedItem.ToString();
             }
 
-            // Yields null when the level/area pair does not exist, and then the description line
-            // below throws NullReferenceException.
+            // Yields null when the level/area pair does not exist, and then the description is
+            // left as it is.
             this._Area = this.GetArea();
 
-            if (this._BoundControls.GetUpperBound(0) > 1 && this._BoundControls[2] != null)
+            if (this._Area != null && this._BoundControls.GetUpperBound(0) > 1 && this._BoundControls[2] != null)
             {
                 System.Windows.Forms.Label lblDescription = this.GetBoundControlAsLabel();
                 lblDescription.Text = "Description: " + this._Area.Description + ".";

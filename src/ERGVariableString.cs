@@ -94,8 +94,7 @@ namespace GarvoVo.RaltaLor.CDGameDotErg
             }
 
             this._Value = newValueness;
-            // Writing Text raises TextChanged, which calls SetValue again with the same text; that
-            // stops because the text is then unchanged.
+            // Writing Text raises TextChanged, which reads the same value back from the box.
             this.UpdateBoundControls();
         }
 
@@ -108,12 +107,16 @@ namespace GarvoVo.RaltaLor.CDGameDotErg
             }
         }
 
+        /// <summary>
+        /// Copies the box text directly, trimmed, and leaves the box as typed; quotes apply only
+        /// when reading and writing file text.
+        /// </summary>
         public override void GetValueFromBoundControls()
         {
             if (this._BoundControls[0] != null)
             {
                 System.Windows.Forms.TextBox textBox = this.GetBoundControlAsTextBox();
-                this.SetValue(textBox.Text);
+                this._Value = textBox.Text.Trim();
             }
         }
     }

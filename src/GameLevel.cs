@@ -73,9 +73,8 @@ namespace GarvoVo.RaltaLor.CDGameDotErg
         public GameLevel(string name)
         {
             this._Name = name;
-            // Starts as a one-element array with a null slot; the lookups below throw
-            // NullReferenceException unless Areas is replaced first.
-            this._Areas = new GameArea[1];
+            // Starts with no areas until Areas is replaced.
+            this._Areas = new GameArea[0];
         }
 
         /// <summary>

@@ -62,6 +62,9 @@ namespace GarvoVo.RaltaLor.CDGameDotErg.Tests
 
             textBox.Text = "Rogue";
             Xunit.Assert.Equal("Rogue", player.Value);
+            textBox.Text = "Rogue \"Fox\" ";
+            Xunit.Assert.Equal("Rogue \"Fox\" ", textBox.Text);
+            Xunit.Assert.Equal("Rogue \"Fox\"", player.Value);
         }
 
         [Xunit.Fact]

@@ -64,6 +64,15 @@ namespace GarvoVo.RaltaLor.CDGameDotErg.Tests
             levelBox.SelectedItem = "Town";
             start.GetValueFromBoundControls();
             Xunit.Assert.Equal("Town", start.LevelName);
+
+            // An area box that is not refilled still lists Town's areas once the level is Forest.
+            System.Windows.Forms.ComboBox staleLevelBox = new System.Windows.Forms.ComboBox();
+            staleLevelBox.Items.AddRange(new object[] { "Town", "Forest" });
+            System.Windows.Forms.ComboBox staleAreaBox = new System.Windows.Forms.ComboBox();
+            staleAreaBox.Items.AddRange(new object[] { "Gate", "Market" });
+            ERGVariableStartArea stale = new ERGVariableStartArea("", "StartArea", staleLevelBox, staleAreaBox, description, "Town/Market", levels);
+            stale.SetValue("Forest/Clearing");
+            Xunit.Assert.Equal("", stale.GetValue());
         }
 
         [Xunit.Fact]
@@ -75,6 +84,10 @@ namespace GarvoVo.RaltaLor.CDGameDotErg.Tests
             Xunit.Assert.Equal("The busy market", town.GetAreaByName("Market").Description);
             Xunit.Assert.False(town.ContainsArea("market"));
             Xunit.Assert.Throws<System.Collections.Generic.KeyNotFoundException>(() => town.GetAreaByName("market"));
+
+            GameLevel cave = new GameLevel("Cave");
+            Xunit.Assert.False(cave.ContainsArea("Gate"));
+            Xunit.Assert.Throws<System.Collections.Generic.KeyNotFoundException>(() => cave.GetAreaByName("Gate"));
 
             Xunit.Assert.False(levels.ContainsLevel("Cave"));
             Xunit.Assert.Throws<System.Collections.Generic.KeyNotFoundException>(() => levels.GetLevelByName("Cave"));
