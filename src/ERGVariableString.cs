@@ -80,20 +80,20 @@ namespace GarvoVo.RaltaLor.CDGameDotErg
         /// <param name="invertValue">If true, the value set will be opposite of what it was.</param>
         public override void SetValue(string newValue, bool invertValue)
         {
-            string newValueness = newValue.Trim();
+            string unquotedValue = newValue.Trim();
 
             // Strips at most one quote at each end, independently: "\"abc" becomes "abc", and a
             // lone "\"" becomes empty.
-            if (newValueness.StartsWith("\""))
+            if (unquotedValue.StartsWith("\""))
             {
-                newValueness = newValueness.Substring(1);
+                unquotedValue = unquotedValue.Substring(1);
             }
-            if (newValueness.EndsWith("\""))
+            if (unquotedValue.EndsWith("\""))
             {
-                newValueness = newValueness.Substring(0, newValueness.Length - 1);
+                unquotedValue = unquotedValue.Substring(0, unquotedValue.Length - 1);
             }
 
-            this._Value = newValueness;
+            this._Value = unquotedValue;
             // Writing Text raises TextChanged, which reads the same value back from the box.
             this.UpdateBoundControls();
         }
