@@ -57,10 +57,10 @@ namespace GarvoVo.RaltaLor.CDGameDotErg
             // Any character outside ASCII letters and digits triggers quoting, including the
             // backslash added for a category, so "Video\Width" becomes "\"Video\\Width\"" while
             // "Width" stays bare.
-            System.Text.RegularExpressions.Regex scriptSafe =
+            System.Text.RegularExpressions.Regex unsafeCharacter =
                 new System.Text.RegularExpressions.Regex("[^a-zA-Z0-9]");
 
-            if (scriptSafe.Match(variableName).Success)
+            if (unsafeCharacter.Match(variableName).Success)
             {
                 variableName = "\"" + variableName + "\"";
             }
