@@ -138,8 +138,7 @@ namespace GarvoVo.RaltaLor.CDGameDotErg
             {
                 try
                 {
-                    GameArea gArea = (GameArea)this._Table[fullPath];
-                    return gArea;
+                    return (GameArea)this._Table[fullPath];
                 }
                 catch (System.InvalidCastException)
                 {
